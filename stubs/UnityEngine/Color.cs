@@ -1,0 +1,17 @@
+// Stands in for the Unity engine: a colour with alpha.
+namespace UnityEngine {
+	public struct Color {
+		public float r, g, b, a;
+
+		public Color(float r, float g, float b, float a) {
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public static Color black {
+			get { return new Color(0, 0, 0, 1); }
+		}
+	}
+}

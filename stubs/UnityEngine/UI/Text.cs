@@ -1,0 +1,6 @@
+// Stands in for the Unity engine: a UI text.
+namespace UnityEngine.UI {
+	public class Text : Behaviour {
+		public string text;
+	}
+}

@@ -1,0 +1,44 @@
+// Stands in for the Unity engine: a point or direction in the scene.
+using System;
+
+namespace UnityEngine {
+	public struct Vector3 {
+		public float x, y, z;
+
+		public Vector3(float x, float y, float z) {
+			this.x = x;
+			this.y = y;
+			this.z = z;
+		}
+
+		public static Vector3 zero {
+			get { return new Vector3(0, 0, 0); }
+		}
+
+		public static Vector3 operator +(Vector3 a, Vector3 b) {
+			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		}
+
+		public static Vector3 operator -(Vector3 a, Vector3 b) {
+			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+		}
+
+		public static Vector3 operator *(Vector3 a, float d) {
+			return new Vector3(a.x * d, a.y * d, a.z * d);
+		}
+
+		public static float Distance(Vector3 a, Vector3 b) {
+			Vector3 d = a - b;
+			return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+		}
+
+		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) {
+			float distance = Distance(current, target);
+			return distance <= maxDistanceDelta ? target : current + (target - current) * (maxDistanceDelta / distance);
+		}
+
+		public override string ToString() {
+			return $"({x:F2}, {y:F2}, {z:F2})";
+		}
+	}
+}
