@@ -32,8 +32,9 @@ public class DestinationReached : MonoBehaviour {
         if (!complete)
         {
             ScriptManager manager = GameManager.GetComponent<ScriptManager>();
-            // Both the kill target and remaining time are required. If they are not met, nothing
-            // changes and a later entry can try again.
+            // Both the kill target and remaining time are required, and a level with a painting
+            // also needs it taken (no longer drawn). If they are not met, nothing changes and a
+            // later entry can try again.
             if (manager.killCount >= manager.totalKillCount && manager.time > 0)
             {
                 if(Painting != null)
@@ -42,6 +43,8 @@ public class DestinationReached : MonoBehaviour {
                     {
                         print("level complete");
                     }
+                    else
+                        return;
                 }
                 else
                 {

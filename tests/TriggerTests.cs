@@ -27,7 +27,7 @@ public class TriggerTests : SceneTest {
 	}
 
 	[Fact]
-	public void DestinationWaitsForTheKillTargetAndTheTime() {
+	public void DestinationWaitsForTheKillTargetTheTimeAndThePainting() {
 		Begin(3);
 		buttons.OkPressed();
 		GameObject destination = Get("Destination");
@@ -39,6 +39,11 @@ public class TriggerTests : SceneTest {
 		Assert.Equal(0, PlayerPrefs.GetInt("level4lock"));
 		Assert.Equal(0, Get("Main Camera").GetComponent<SmoothFollow>().angle);
 		manager.time = 10;
+		Renderer painting = Program.New("Painting").AddComponent<Renderer>();
+		destination.GetComponent<DestinationReached>().Painting = painting.gameObject;
+		destination.SendMessage("OnTriggerEnter", truck.GetComponent<Collider>());
+		Assert.Equal(0, PlayerPrefs.GetInt("level4lock"));
+		painting.enabled = false;
 		destination.SendMessage("OnTriggerEnter", truck.GetComponent<Collider>());
 		Assert.Equal(1, PlayerPrefs.GetInt("level4lock"));
 		Assert.False(player.GetComponent<Animator>().GetBool("win"));
