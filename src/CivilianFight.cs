@@ -10,7 +10,8 @@ public class CivilianFight : MonoBehaviour {
     public bool canTalk = false;
     /// <summary>
     /// Both flags are static, so they are shared by every civilian. One hit makes every living
-    /// civilian run CivilianAttack each frame, and the feared pair can flee only once.
+    /// civilian run CivilianAttack each frame, and the feared pair can flee only once a level.
+    /// Statics outlive a scene load, so each civilian's Start clears them for the new level.
     /// </summary>
     public static bool attack = false;
     public static bool runAway = false;
@@ -22,6 +23,8 @@ public class CivilianFight : MonoBehaviour {
 
     void Start()
     {
+        attack = false;
+        runAway = false;
         Target = GameObject.FindWithTag("Player");
         print(Target);
         GameManager = GameObject.Find("GameManager");

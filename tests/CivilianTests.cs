@@ -81,6 +81,15 @@ public class CivilianTests : SceneTest {
 		Assert.False(CivilianFight.attack);
 	}
 
+	[Fact]
+	public void ALoadedLevelForgetsTheLastLevelsFight() {
+		CivilianFight.attack = CivilianFight.runAway = true;
+		Program.BuildScene();
+		Begin(3);
+		Program.Play(0.1f);
+		Assert.False(CivilianFight.attack || CivilianFight.runAway);
+	}
+
 	void Hit(GameObject civilian) {
 		civilian.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
 	}

@@ -15,8 +15,6 @@ public abstract class SceneTest {
 
 	protected SceneTest() {
 		Program.BuildScene();
-		CivilianFight.attack = false;
-		CivilianFight.runAway = false;
 		Console.SetOut(output);
 		player = Get("Player");
 		truck = Get("Truck");
