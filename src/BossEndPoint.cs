@@ -9,9 +9,12 @@ public class BossEndPoint : MonoBehaviour {
 
 	public GameObject gameUIContainer;
 	public GameObject levelFailedContainer;
+	bool failed = false;
 
 	void OnCollisionEnter(Collision other) {
-		if( other.gameObject.name == "sportCoupe"||other.gameObject.name =="Boss") {
+		// The failed flag makes only the first crash run the failure sequence.
+		if( !failed && (other.gameObject.name == "sportCoupe"||other.gameObject.name =="Boss")) {
+			failed = true;
 			LevelFailed();
 		}
 	}
