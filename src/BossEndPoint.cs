@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Crashing the sport coupe or the boss into this object ends the level as failed, not won, despite
-/// the method names.
+/// Crashing the sport coupe or the boss into this object ends the level as failed, not won.
 /// </summary>
 public class BossEndPoint : MonoBehaviour {
 
@@ -21,13 +20,13 @@ public class BossEndPoint : MonoBehaviour {
 
 	void LevelFailed() {
 		ScriptManager mgr = GameObject.Find("GameManager").GetComponent<ScriptManager>();
-		WinCameraChange(mgr);
+		DefeatCameraChange(mgr);
 		GameObject.Find("UnityAds").SendMessage("ShowUnityVideo");
 		// The failure panel appears two seconds after the camera turn and the video ad.
-		StartCoroutine(WaitForLevelComplete(2));
+		StartCoroutine(WaitForLevelFailed(2));
 	}
 
-	void ShowLevelCompleteUI() {
+	void ShowLevelFailedUI() {
 		GetComponent<AudioSource>().Play();
 		gameUIContainer.SetActive(false); 
 		levelFailedContainer.SetActive(true);
@@ -35,7 +34,7 @@ public class BossEndPoint : MonoBehaviour {
 
 	}
 
-	void WinCameraChange(ScriptManager mgr) {
+	void DefeatCameraChange(ScriptManager mgr) {
 		GameObject cam = GameObject.Find("Main Camera");
 		// Turning the follow angle to 180 shows the player from the front during the defeat
 		// animation.
@@ -43,9 +42,9 @@ public class BossEndPoint : MonoBehaviour {
 		mgr.Player.GetComponent<Animator>().SetBool("defeat", true);
 	}
 
-	IEnumerator WaitForLevelComplete(float time) {
+	IEnumerator WaitForLevelFailed(float time) {
 		yield return new WaitForSeconds(time);
-		ShowLevelCompleteUI();
+		ShowLevelFailedUI();
 	}
 
 }
