@@ -30,12 +30,12 @@ public class CivilianGenerator : MonoBehaviour {
             civ.GetComponent<SWS.splineMove>().currentPoint = index;
             used[i] = index;
             civ.GetComponent<SWS.splineMove>().StartMove();
-            civ.GetComponent<CivilianFight>().healthBar = GetHealtBar(civ);
+            civ.GetComponent<CivilianFight>().healthBar = GetHealthBar(civ);
 
         }
     }
 
-    private GameObject GetHealtBar(GameObject civ)
+    private GameObject GetHealthBar(GameObject civ)
     {
         foreach (Transform child in civ.transform)
         {

@@ -82,14 +82,14 @@ public class DestinationReached : MonoBehaviour {
        GameManager.GetComponent<AudioSource>().Stop();
     }
 
-    void WinCameraChange(ScriptManager mgr, bool activate)
+    void WinCameraChange(ScriptManager mgr, bool isPlayer)
     {
         GameObject camera = GameObject.Find("Main Camera");
        camera.GetComponent<SmoothFollow>().angle = 180;
        camera.GetComponent<SmoothFollow>().height = 0.35f;
         // Disabling HeroCtrl stops player control during the win view.
         mgr.Player.GetComponent<HeroCtrl>().enabled = false;
-        if(activate)
+        if(isPlayer)
              mgr.Player.GetComponent<Animator>().SetBool("win", true);
     }
 

@@ -64,11 +64,11 @@ public class EnemyBossAreaReached : MonoBehaviour
         }
     }
 
-    void Activate(GameObject friend)
+    void Activate(GameObject enemy)
     {
-        friend.SetActive(true);
+        enemy.SetActive(true);
         // Enemies keep their scene positions. Only shooting-point grabbing is switched on.
-        friend.GetComponent<GrabShootingPoint>().enabled = true;
+        enemy.GetComponent<GrabShootingPoint>().enabled = true;
     }
 
     void SetCamera()
