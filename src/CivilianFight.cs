@@ -144,7 +144,7 @@ public class CivilianFight : MonoBehaviour {
             Money.SetActive(true);
             // Unparenting keeps the money when this object is destroyed 3 seconds later.
             Money.transform.parent = null;
-            GameObject money = Instantiate(moneyParticle, Money.transform.position, Money.transform.rotation) as GameObject;
+            GameObject money = Instantiate(moneyParticle, Money.transform.position, Money.transform.rotation);
             money.transform.parent = Money.transform;
         }
         Destroy(gameObject, 3);

@@ -18,7 +18,7 @@ public class CivilianGenerator : MonoBehaviour {
         int[] used = new int[total];
         for(int i=0;i < total; i++)
         {
-            GameObject civ = Instantiate(Civilians[Random.Range(0, Civilians.Length)], transform.position, Quaternion.identity) as GameObject;
+            GameObject civ = Instantiate(Civilians[Random.Range(0, Civilians.Length)], transform.position, Quaternion.identity);
             // The civilian type and path are each picked at random. The int Random.Range excludes
             // its upper bound.
             civ.GetComponent<SWS.splineMove>().pathContainer = paths[Random.Range(0, paths.Length)];

@@ -85,7 +85,7 @@ public class EnemyAreaReached : MonoBehaviour
         player.transform.position = playerPosition;
         player.transform.rotation = transform.rotation;
 
-        GameObject fade = (GameObject)Instantiate(fadeObj);
+        GameObject fade = Instantiate(fadeObj);
         fade.GetComponent<PainFade>().FadeIn(Color.black, 1f);
         Destroy(fade, 2);
 

@@ -110,7 +110,7 @@ public class EnemyBossAreaReached : MonoBehaviour
         player.transform.position = playerPosition;
         player.transform.rotation = transform.rotation;
 
-        GameObject fade = (GameObject)Instantiate(fadeObj);
+        GameObject fade = Instantiate(fadeObj);
         fade.GetComponent<PainFade>().FadeIn(Color.black, 1f);
         Destroy(fade, 2);
 

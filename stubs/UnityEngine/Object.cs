@@ -15,15 +15,15 @@ namespace UnityEngine {
 			return name;
 		}
 
-		public static Object Instantiate(Object original) {
-			Transform t = ((GameObject)original).transform;
+		public static T Instantiate<T>(T original) where T : Object {
+			Transform t = ((GameObject)(Object)original).transform;
 			return Instantiate(original, t.position, t.rotation);
 		}
 
 		// Copies the object's tree; references inside the tree are pointed at their copies.
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-			GameObject copy = ((GameObject)original).Copy(null, copies);
+			GameObject copy = ((GameObject)(Object)original).Copy(null, copies);
 			copy.name += "(Clone)";
 			copy.SetActive(true);
 			copy.transform.position = position;
@@ -33,7 +33,7 @@ namespace UnityEngine {
 					foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (f.GetValue(c) is Object o && copies.ContainsKey(o))
 							f.SetValue(c, copies[o]);
-			return copy;
+			return (T)(Object)copy;
 		}
 
 		public static void Destroy(Object obj, float t = 0) {
